@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class TestShadow : MonoBehaviour
+{
+	public Transform target;
+	
+	Transform myTransform;
+	
+	
+	public virtual void  Start()
+{
+	
+	myTransform = transform;
+	
+	
+	
+	// Copies the target position every frame; target must be assigned or each step throws.
+	StartCoroutine_Auto(CustomUpdate());
+}
+
+	public virtual IEnumerator CustomUpdate()
+{
+	while (true)
+	{
+		
+		myTransform.position = target.position;
+		
+		yield return null;
+		
+		
+	}
+	
+}
+
+	public virtual void  Main()
+{
+}
+
+}

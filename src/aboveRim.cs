@@ -1,0 +1,38 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class aboveRim : MonoBehaviour
+{
+	public virtual void  Update()
+{
+}
+
+	public virtual void  Start()
+{
+}
+
+	public virtual void  OnDisable()
+{
+}
+
+	/// <summary>
+	/// Sets the ball's aboveRim flag when it leaves this trigger.
+	/// </summary>
+	public virtual void  OnTriggerExit( Collider other)
+{
+	if ((other.gameObject.tag == "ball"))
+{
+BasketballScript basket = (BasketballScript)other.gameObject.GetComponent(typeof(BasketballScript));
+
+basket.aboveRim = true;
+	}
+	
+}
+
+	public virtual void  Main()
+{
+}
+
+}
