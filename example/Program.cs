@@ -1,7 +1,6 @@
 // The start: plays the scenes that Scenes builds, one typed command a line, as a phone's touch
 // screen would. Screen points count in pixels from the bottom left, in and out.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -136,18 +135,15 @@ public static class Program
 			output.WriteLine("nothing to press named " + name);
 	}
 
-	// The scene and time, then what the screen shows, then the other objects by name.
+	// The scene and time, then what the screen shows, and where the other objects are.
 	static void Look()
 	{
 		output.WriteLine($"scene {Engine.scene} at {Time.timeSinceLevelLoad:0.##} s, screen {Screen.width} x {Screen.height}, orientation {iPhoneSettings.screenOrientation}");
-		List<string> others = new List<string>();
 		foreach (GameObject o in Engine.objects)
 		{
 			string seen = Describe(o);
-			if (seen == null)
-				others.Add(o.name);
-			else if (seen.Length > 0)
-				output.WriteLine(o.name + ": " + seen);
+			if (seen != "")
+				output.WriteLine(o.name + ": " + (seen ?? "at " + o.transform.position));
 		}
 		foreach (var control in GUI.drawn)
 		{
@@ -157,7 +153,6 @@ public static class Program
 		}
 		if (iPhoneKeyboard.open != null)
 			output.WriteLine("keyboard open");
-		output.WriteLine("objects: " + string.Join(", ", others));
 	}
 
 	static string Describe(GameObject o)
