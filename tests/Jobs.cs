@@ -1,18 +1,17 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The scripts share static state (PlayerPrefs, GameScript's statics), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of the game, played from the example's start with its own commands.
-public class Jobs
+// Plays the example from its start with its own commands, on fresh PlayerPrefs.
+public abstract class Playing
 {
 	StringWriter output;
 
-	public Jobs()
+	protected Playing()
 	{
 		PlayerPrefs.values.Clear();
 	}
@@ -22,7 +21,7 @@ public class Jobs
 	{
 		output = new StringWriter();
 		Program.Start(scene, output);
-		return Run(commands);
+		return output + Run(commands);
 	}
 
 	protected string Run(params string[] commands)
@@ -37,7 +36,11 @@ public class Jobs
 	{
 		return Engine.objects.FirstOrDefault(o => o.name == name);
 	}
+}
 
+// Each job of the game, as a player would do it.
+public class Jobs : Playing
+{
 	[Fact]
 	public void MainMenu()
 	{
