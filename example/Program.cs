@@ -42,15 +42,15 @@ public static class Program
 				Tap(n[0], n[1]);
 				break;
 			case "swipe":
-				Frames(1, TouchPhase.Began, n[0], n[1]);
+				Frames(1, Finger(TouchPhase.Began, n[0], n[1]));
 				for (int i = 1; i <= 5; i++)
-					Frames(1, TouchPhase.Moved, n[0] + (n[2] - n[0]) * i / 5, n[1] + (n[3] - n[1]) * i / 5);
-				Frames(1, TouchPhase.Ended, n[2], n[3]);
+					Frames(1, Finger(TouchPhase.Moved, n[0] + (n[2] - n[0]) * i / 5, n[1] + (n[3] - n[1]) * i / 5));
+				Frames(1, Finger(TouchPhase.Ended, n[2], n[3]));
 				break;
 			case "hold":
-				Frames(1, TouchPhase.Began, n[0], n[1]);
-				Frames((int)n[2], TouchPhase.Stationary, n[0], n[1]);
-				Frames(1, TouchPhase.Ended, n[0], n[1]);
+				Frames(1, Finger(TouchPhase.Began, n[0], n[1]));
+				Frames((int)n[2], Finger(TouchPhase.Stationary, n[0], n[1]));
+				Frames(1, Finger(TouchPhase.Ended, n[0], n[1]));
 				break;
 			case "press":
 				Press(rest);
@@ -93,23 +93,27 @@ public static class Program
 		}
 	}
 
-	// Runs frames with one finger in the given phase, or with none.
-	static void Frames(int count, TouchPhase phase = TouchPhase.Canceled, float x = 0, float y = 0)
+	// Runs frames with these fingers on the screen.
+	static void Frames(int count, params Touch[] fingers)
 	{
 		for (int i = 0; i < count && !Engine.quit; i++)
 		{
-			if (phase != TouchPhase.Canceled)
-				Engine.touches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
+			Engine.touches.AddRange(fingers);
 			Engine.Frame();
 			Engine.touches.Clear();
 			Engine.keys.Clear();
 		}
 	}
 
+	static Touch Finger(TouchPhase phase, float x, float y)
+	{
+		return new Touch { phase = phase, position = new Vector2(x, y) };
+	}
+
 	static void Tap(float x, float y)
 	{
-		Frames(1, TouchPhase.Began, x, y);
-		Frames(1, TouchPhase.Ended, x, y);
+		Frames(1, Finger(TouchPhase.Began, x, y));
+		Frames(1, Finger(TouchPhase.Ended, x, y));
 	}
 
 	// Taps the centre of the GUI button with that label, or of the GUITexture or object of that name.
