@@ -134,9 +134,11 @@ public class BasketballScript : MonoBehaviour
 			
 			UnityEngine.Object.Destroy(rimSoundObject, 3f);
 			hitRim = true;
+			hitSomething = true;
 		}
 		
 		if ((other.gameObject.name == "basketballstand" || other.gameObject.name == "backboardCollision")) {
+			hitSomething = true;
 			var velocity = myRigidbody.velocity;
 			// Zeroing only z stops the ball's motion toward or away from the stand and backboard.
 			// It keeps its x and y motion.

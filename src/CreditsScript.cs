@@ -124,7 +124,7 @@ public class CreditsScript : MonoBehaviour
 		}
 		
 		if (0 != fadeOut) {
-			if (!(audio.volume < 0)) {
+			if (!(audio.volume <= 0)) {
 				audio.volume = audio.volume - 0.01f;
 			} else {
 				audio.Stop();

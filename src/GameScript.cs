@@ -534,11 +534,16 @@ public class GameScript : MonoBehaviour
 
 	}
 
+	// Touch phases and key presses last one frame, so they are read every frame, not per physics step.
+	public virtual void  Update() 
+	{
+		processGameTouches();
+	}
+
 	public virtual void  FixedUpdate() 
 	{
 		 GameObject toSoundObject = null;
 		 
-		processGameTouches();
 
 
 		if (toProcessScore) 

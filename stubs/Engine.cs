@@ -32,6 +32,7 @@ namespace UnityEngine
 		static List<(string name, Action build)> scenes = new List<(string, Action)>();
 		static int next = -1;
 		static int frame;
+		static float fixedTime;
 		const float Slack = 0.0001f;
 
 		// Back to a fresh start: no scenes, no objects, the clock at zero, the screen at 320 x 480.
@@ -41,6 +42,8 @@ namespace UnityEngine
 				list.Clear();
 			next = -1;
 			frame = 0;
+			fixedTime = 0;
+			Time.deltaTime = Time.fixedDeltaTime;
 			quit = false;
 			scene = null;
 			orientation = DeviceOrientation.Unknown;
@@ -68,8 +71,10 @@ namespace UnityEngine
 			next = scenes.FindIndex(s => s.name == name);
 		}
 
-		// One frame of 0.02 s: Start, FixedUpdate, physics, Update, invokes and coroutines, OnGUI,
-		// then the objects whose Destroy time has come and the scene asked for.
+		// One frame of Time.deltaTime (0.02 s unless the host sets it): Start; FixedUpdate and physics
+		// once for each fixed step of 0.02 s that the clock has reached, so none or several in a
+		// frame, as in the engine; Update, invokes and coroutines, OnGUI, then the objects whose
+		// Destroy time has come and the scene asked for.
 		public static void Frame()
 		{
 			foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
@@ -77,8 +82,14 @@ namespace UnityEngine
 				script.started = true;
 				script.Send("Start");
 			}
-			Send("FixedUpdate");
-			Physics.Step();
+			float frameTime = Time.deltaTime;
+			Time.deltaTime = Time.fixedDeltaTime;
+			for (; fixedTime <= Time.time + Slack; fixedTime += Time.fixedDeltaTime)
+			{
+				Send("FixedUpdate");
+				Physics.Step();
+			}
+			Time.deltaTime = frameTime;
 			Send("Update");
 			foreach (Invocation call in invokes.Where(i => i.due <= Time.time + Slack).ToList())
 			{
@@ -172,6 +183,7 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime = 0.02f;
+		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
 		public static float timeSinceLevelLoad;
 	}

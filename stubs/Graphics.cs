@@ -37,8 +37,11 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1;
+		float level = 1;
 		public bool isPlaying;
+
+		// As in the engine, the volume stays between 0 and 1.
+		public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
 
 		public void Play()
 		{

@@ -123,12 +123,26 @@ public class Rules : Playing
 	}
 
 	[Fact]
-	public void TheRimPlaysItsSound()
+	public void ARimShotPlaysItsSoundAndMissesAsABrick()
 	{
+		GameScript.toProcessAirBall = GameScript.toProcessBrick = false;
 		PlayerPrefs.SetInt("sound_setting", 1);
 		string seen = Play("Game_Scene1", "wait 7", "swipe 160 101 160 393", "wait 2.2", "look");
 		Assert.Contains("rimSound(Clone)", seen);
 		Assert.Contains("t1: texture 0", seen);
+		Run("wait 2", "load MainMenu_Scene");
+		Assert.True(GameScript.toProcessBrick);
+		Assert.False(GameScript.toProcessAirBall);
+	}
+
+	// A touch's phase lasts one frame, so a swipe whose Began and Ended fall on frames without a
+	// physics step still throws.
+	[Fact]
+	public void ASwipeThrowsAtAHigherFrameRate()
+	{
+		Play("Game_Scene1");
+		Time.deltaTime = 0.01f;
+		Assert.Contains("t1: texture 1", Run("wait 7.01", "swipe 160 101 160 401", "wait 3", "look"));
 	}
 
 	[Fact]
