@@ -77,7 +77,7 @@ namespace UnityEngine
 		// Destroy time has come and the scene asked for.
 		public static void Frame()
 		{
-			foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+			foreach (MonoBehaviour script in All<MonoBehaviour>().Where(s => !s.started))
 			{
 				script.started = true;
 				script.Send("Start");
@@ -149,14 +149,9 @@ namespace UnityEngine
 			return objects.SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
-		static List<MonoBehaviour> Scripts()
-		{
-			return All<MonoBehaviour>().ToList();
-		}
-
 		static void Send(string message)
 		{
-			foreach (MonoBehaviour script in Scripts())
+			foreach (MonoBehaviour script in All<MonoBehaviour>())
 				script.Send(message);
 		}
 
