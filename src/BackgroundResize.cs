@@ -5,7 +5,7 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class BackgroundResize : MonoBehaviour
 {
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		int wide = Screen.width;
 		var inset = guiTexture.pixelInset;

@@ -45,7 +45,7 @@ public class BasketballScript : MonoBehaviour
 	
 	private Rigidbody myRigidbody;
 	
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		myTransform = transform;
 		myRigidbody = rigidbody;
@@ -60,7 +60,7 @@ public class BasketballScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void OnDisable()
+	public virtual void OnDisable()
 	{
 		// Every miss adds to both miss counters and resets the hit streak.
 		if ((!hitScore1 || !hitScore2 || !hitScore3)) {
@@ -82,7 +82,7 @@ public class BasketballScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		// A score needs both score flags and aboveRim. processedBasketball stops the same shot
 		// counting twice until unprocessball clears it one second later.
@@ -111,7 +111,7 @@ public class BasketballScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void OnCollisionExit(Collision other)
+	public virtual void OnCollisionExit(Collision other)
 	{
 		if (other.gameObject.name == "floor") {
 			// Leaving the floor clears the score flags, so flags set before a bounce can't combine
@@ -160,7 +160,7 @@ public class BasketballScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void unprocessball()
+	public virtual void unprocessball()
 	{
 		processedBasketball = false;
 	}

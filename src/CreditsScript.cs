@@ -41,12 +41,12 @@ public class CreditsScript : MonoBehaviour
 	/// Centres a rect on (x1, y1). For example (240, 48, 128, 48) gives a top-left of (176, 24).
 	/// Odd sizes halve with rounding down.
 	/// </summary>
-	public virtual new Rect RectAtCenter(int x1, int y1, int x2, int y2)
+	public virtual Rect RectAtCenter(int x1, int y1, int x2, int y2)
 	{
 		return new Rect(x1 - x2 / 2, y1 - y2 / 2, x2, y2);
 	}
 	
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		audio.volume = 0f;
 		exitDelay = 0;
@@ -89,7 +89,7 @@ public class CreditsScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		if (horizontalOrientation) {
 			Screen.SetResolution(480, 320, true);
@@ -99,7 +99,7 @@ public class CreditsScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void FixedUpdate()
+	public virtual void FixedUpdate()
 	{
 		int i = default(int);
 		GameObject creditObject = null;
@@ -146,7 +146,7 @@ public class CreditsScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		if (GUI.Button(RectAtCenter(240, 48, 128, 48), "GO BACK")) {
 			fadeOut = 1;

@@ -34,7 +34,7 @@ public class GameModeScript : MonoBehaviour
 	
 	public static int debugMode = 5;
 	
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		// This is the same fade as on the credits screen, but it runs per frame, so its speed
 		// follows the frame rate.
@@ -59,12 +59,12 @@ public class GameModeScript : MonoBehaviour
 		
 	}
 	
-	public virtual new Rect RectAtCenter(int x1, int y1, int x2, int y2)
+	public virtual Rect RectAtCenter(int x1, int y1, int x2, int y2)
 	{
 		return new Rect(x1 - x2 / 2, y1 - y2 / 2, x2, y2);
 	}
 	
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		audio.volume = 0f;
 		fadeIn = PlayerPrefs.GetInt("music_setting");
@@ -74,7 +74,7 @@ public class GameModeScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		if (horizontalOrientation) {
 			Screen.SetResolution(480, 320, true);
@@ -84,7 +84,7 @@ public class GameModeScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void makeBlipSound()
+	public virtual void makeBlipSound()
 	{
 		// Nothing is created when sound is off. A blip lasts one second.
 		if (0 != PlayerPrefs.GetInt("sound_setting")) {
@@ -94,7 +94,7 @@ public class GameModeScript : MonoBehaviour
 		
 	}
 	
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		// The layout assumes a 480 by 320 screen. The two mode buttons are centred at x 144 and
 		// 336.
