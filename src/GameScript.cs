@@ -342,7 +342,6 @@ public class GameScript : MonoBehaviour
 		gameOn = false;
 		
 		gameScore = 0;
-		gameScore = 0;
 		quitGame = false;
 		
 		setGameMode (PlayerPrefs.GetInt("gameMode"));
@@ -426,32 +425,29 @@ public class GameScript : MonoBehaviour
 								theball.rigidbody.useGravity	=false;
 								
 								
-								 var ty = theball.transform.position;
-								 	ty.y = 7.6f;
-								 	theball.transform.position = ty;
+								 var ballPosition = theball.transform.position;
+								 	ballPosition.y = 7.6f;
+								 	theball.transform.position = ballPosition;
 								
 								
 
 								// The hand's x follows the finger in viewport space at depth 3.5,
 								// and the ball's world x is taken back from the hand.
-								var tqz = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;
-								var vcc = hands.transform.position;	vcc.x = tqz; hands.transform.position = vcc;
+								var handX = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;
+								var handPosition = hands.transform.position;	handPosition.x = handX; hands.transform.position = handPosition;
 								
-								var xx = -0.1656832f;
-								var xc = hands.transform.position;	xc.y = xx; hands.transform.position = xc;		
+								var handRaised = hands.transform.position;	handRaised.y = -0.1656832f; hands.transform.position = handRaised;		
 										
-								var dza = myCamera.ViewportToWorldPoint(new Vector3(hands.transform.position.x, hands.transform.position.y, 3.5f)).x;
-								var xcz = theball.transform.position;	xcz.x = dza; theball.transform.position = xcz;	
+								var ballX = myCamera.ViewportToWorldPoint(new Vector3(hands.transform.position.x, hands.transform.position.y, 3.5f)).x;
+								var ballAtHand = theball.transform.position;	ballAtHand.x = ballX; theball.transform.position = ballAtHand;	
 								
-								var dd = 15.2f;										
-								var xczz = theball.transform.position;	xczz.z = dd; theball.transform.position = xczz;													
+								var ballForward = theball.transform.position;	ballForward.z = 15.2f; theball.transform.position = ballForward;													
 								
 							}
 							else
 							{
 								hasaball = false;
-								var xc = -0.2212386f;
-								var xcg = hands.transform.position;	xcg.y = xc; hands.transform.position = xcg;
+								var handLowered = hands.transform.position;	handLowered.y = -0.2212386f; hands.transform.position = handLowered;
 							}							
 							}
 								
@@ -459,8 +455,8 @@ public class GameScript : MonoBehaviour
 							fingerloc1 = touch.position;
 							time1 = Time.time; 
 							
-							var tqz1 = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;	
-							var vcc1 = hands.transform.position;	vcc1.x = tqz1; hands.transform.position = vcc1;									
+							var fingerX = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;	
+							var handAtFinger = hands.transform.position;	handAtFinger.x = fingerX; hands.transform.position = handAtFinger;									
 							
 						}
          		 
@@ -469,16 +465,15 @@ public class GameScript : MonoBehaviour
          		else
          		if(touch.phase ==TouchPhase.Moved)
          		{
-         		var tqz2 = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;	
-							var vcc2 = hands.transform.position;	vcc2.x = tqz2; hands.transform.position = vcc2;		
+         		var handX = myCamera.ScreenToViewportPoint(new Vector3(touch.position.x , touch.position.y , 3.5f)).x;	
+							var handPosition = hands.transform.position;	handPosition.x = handX; hands.transform.position = handPosition;		
 							
 							if(hasaball)
 							{
-							var dza1 = myCamera.ViewportToWorldPoint(new Vector3(hands.transform.position.x, hands.transform.position.y, 3.5f)).x;
-								var xcz1 = theball.transform.position;	xcz1.x = dza1; theball.transform.position = xcz1;	
+							var ballX = myCamera.ViewportToWorldPoint(new Vector3(hands.transform.position.x, hands.transform.position.y, 3.5f)).x;
+								var ballAtHand = theball.transform.position;	ballAtHand.x = ballX; theball.transform.position = ballAtHand;	
 								
-								var dd1 = 15.2f;										
-								var xczz1 = theball.transform.position;	xczz1.z = dd1; theball.transform.position = xczz1;						
+								var ballForward = theball.transform.position;	ballForward.z = 15.2f; theball.transform.position = ballForward;						
 							}
 							else
 							{
@@ -493,8 +488,7 @@ public class GameScript : MonoBehaviour
          		else
          		if(touch.phase ==TouchPhase.Ended || touch.phase ==TouchPhase.Canceled)
          		{
-         			var xc1 = -0.2212386f;
-							var xcg1 = hands.transform.position;	xcg1.y = xc1; hands.transform.position = xcg1;
+							var handLowered = hands.transform.position;	handLowered.y = -0.2212386f; hands.transform.position = handLowered;
          		
 					if(theball!=null)
 					{
@@ -552,8 +546,8 @@ public class GameScript : MonoBehaviour
 			toProcessScore = false;
 			if (sound_setting != 0) 
 			{
-				GameObject waa = (GameObject)Instantiate (successSound, transform.position, Quaternion.identity);
-			 	Destroy (waa, 3);
+				GameObject successObject = (GameObject)Instantiate (successSound, transform.position, Quaternion.identity);
+			 	Destroy (successObject, 3);
 			}
 		}
 		
@@ -564,7 +558,7 @@ public class GameScript : MonoBehaviour
 		if(!tu)
 		{
 			t1.materials[0].mainTexture = zzzzzzzzzscore[consecutiveHits%10];
-			t2.materials[0].mainTexture = zzzzzzzzzscore[((int)((float)(consecutiveHits*0.1f)))%10];
+			t2.materials[0].mainTexture = zzzzzzzzzscore[(int)(consecutiveHits*0.1f)%10];
 			t3.materials[0].mainTexture = zzzzzzzzzscore[Mathf.FloorToInt (consecutiveHits/100)];
  			// Minutes digit, then tens of seconds, then units below, e.g. 75 gives 1, 1 and 5.
  			d2 = Mathf.FloorToInt (timeleft/60);
