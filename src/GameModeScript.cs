@@ -89,7 +89,7 @@ public class GameModeScript : MonoBehaviour
 		// Nothing is created when sound is off. A blip lasts one second.
 		if (0 != PlayerPrefs.GetInt("sound_setting")) {
 			UnityEngine.Object blip = UnityEngine.Object.Instantiate(blipSound, transform.position, Quaternion.identity);
-			UnityEngine.Object.Destroy(blip, (float)1);
+			UnityEngine.Object.Destroy(blip, 1);
 		}
 		
 	}

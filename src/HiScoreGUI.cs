@@ -71,7 +71,7 @@ public class HiScoreGUI : MonoBehaviour
     /// </summary>
     public virtual Rect RectAtCenter(int x1, int y1, int x2, int y2)
     {
-        return new Rect(x1 - (x2 / 2), y1 - (y2 / 2), (float) x2, (float) y2);
+        return new Rect(x1 - (x2 / 2), y1 - (y2 / 2), x2, y2);
     }
 
     public virtual void Update()
@@ -79,9 +79,8 @@ public class HiScoreGUI : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.Escape))
         {
             // Alpha 0.207 marks a button as pressed; Start sets unpressed buttons to alpha 0.
-            float num = 0.207f;
             Color color = this.backButton.color;
-            color.a = num;
+            color.a = 0.207f;
             this.backButton.color = color;
             Application.LoadLevel("MainMenu_Scene");
         }
@@ -92,9 +91,8 @@ public class HiScoreGUI : MonoBehaviour
             {
                 if (this.backButton.HitTest(touch.position))
                 {
-                    float num3 = 0.207f;
                     Color color3 = this.backButton.color;
-                    color3.a = num3;
+                    color3.a = 0.207f;
                     this.backButton.color = color3;
                     Application.LoadLevel("MainMenu_Scene");
                 }
@@ -102,13 +100,11 @@ public class HiScoreGUI : MonoBehaviour
                 // reloads the rows from PlayerPrefs.
                 if (this.normalScores.HitTest(touch.position))
                 {
-                    int num4 = 0;
                     Color color4 = this.advancedScores.color;
-                    color4.a = num4;
+                    color4.a = 0;
                     this.advancedScores.color = color4;
-                    float num5 = 0.207f;
                     Color color5 = this.normalScores.color;
-                    color5.a = num5;
+                    color5.a = 0.207f;
                     this.normalScores.color = color5;
                     this.showNormalScores = true;
                     this.bgImage.texture = this.backgroundImages[this.normalImageIndex];
@@ -116,13 +112,11 @@ public class HiScoreGUI : MonoBehaviour
                 }
                 if (this.advancedScores.HitTest(touch.position))
                 {
-                    int num6 = 0;
                     Color color6 = this.normalScores.color;
-                    color6.a = num6;
+                    color6.a = 0;
                     this.normalScores.color = color6;
-                    float num7 = 0.207f;
                     Color color7 = this.advancedScores.color;
-                    color7.a = num7;
+                    color7.a = 0.207f;
                     this.advancedScores.color = color7;
                     this.showNormalScores = false;
                     this.bgImage.texture = this.backgroundImages[this.advImageIndex];
@@ -138,29 +132,24 @@ public class HiScoreGUI : MonoBehaviour
         iPhoneKeyboard.autorotateToPortraitUpsideDown = false;
         iPhoneKeyboard.autorotateToLandscapeRight = false;
         iPhoneKeyboard.autorotateToLandscapeLeft = false;
-        int num = 0;
         Color color = this.backButton.color;
-        color.a = num;
+        color.a = 0;
         this.backButton.color = color;
-        int num2 = 0;
         Color color2 = this.normalScores.color;
-        color2.a = num2;
+        color2.a = 0;
         this.normalScores.color = color2;
-        int num3 = 0;
         Color color3 = this.advancedScores.color;
-        color3.a = num3;
+        color3.a = 0;
         this.advancedScores.color = color3;
-        int num4 = 0;
         Color color4 = this.leaderBoards.color;
-        color4.a = num4;
+        color4.a = 0;
         this.leaderBoards.color = color4;
         // Stops a banner animation that may still be repeating and parks the bar at its start x
         // before any unlock can restart it.
         this.CancelInvoke("ShowAchievment");
         this.showAchievment = false;
-        float a = this.achvStartPos;
         Vector3 position = this.achievmentBar.position;
-        position.x = a;
+        position.x = this.achvStartPos;
         this.achievmentBar.position = position;
         this.gameMode = PlayerPrefs.GetInt("gameMode");
         this.currentscore = PlayerPrefs.GetInt("currentscore");
@@ -172,24 +161,22 @@ public class HiScoreGUI : MonoBehaviour
         // menu stores, opens the normal table.
         if (PlayerPrefs.GetInt("GameType") == 1)
         {
-            float num6 = 0.207f;
             Color color6 = this.advancedScores.color;
-            color6.a = num6;
+            color6.a = 0.207f;
             this.advancedScores.color = color6;
             this.showNormalScores = false;
             this.bgImage.texture = this.backgroundImages[this.advImageIndex];
         }
         else
         {
-            float num7 = 0.207f;
             Color color7 = this.normalScores.color;
-            color7.a = num7;
+            color7.a = 0.207f;
             this.normalScores.color = color7;
             this.showNormalScores = true;
             this.bgImage.texture = this.backgroundImages[this.normalImageIndex];
         }
         this.keyboardWindow = false;
-        this.useLargeFont = (Screen.height > 500) ? true : false;
+        this.useLargeFont = Screen.height > 500;
         this.SetUpScores();
         // Rereads newScore after the reset, so it is 0 here and a later SetUpScores from a tab tap
         // will not reopen the name prompt.
@@ -200,8 +187,7 @@ public class HiScoreGUI : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("sound_setting") != 0)
         {
-            object obj2 = UnityEngine.Object.Instantiate(this.blipSound, base.transform.position, Quaternion.identity);
-            UnityEngine.Object.Destroy((UnityEngine.Object) obj2, (float) 1);
+            UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(this.blipSound, base.transform.position, Quaternion.identity), 1f);
         }
     }
 
@@ -214,37 +200,36 @@ public class HiScoreGUI : MonoBehaviour
         int index;
         this.foundcurrentscore = false;
         this.gameMode = PlayerPrefs.GetInt("gameMode");
-        int num3 = 5;
-        string str = !this.showNormalScores ? "Advanced " : " Your Best Scores ";
-        string str2 = RuntimeServices.op_Addition(str, "score");
-        for (index = 0; index < num3; index++)
+        int numberOfEntries = 5;
+        string scoreKey = (!this.showNormalScores ? "Advanced " : " Your Best Scores ") + "score";
+        for (index = 0; index < numberOfEntries; index++)
         {
-            if (!PlayerPrefs.HasKey(RuntimeServices.op_Addition(str2, index)))
+            if (!PlayerPrefs.HasKey(scoreKey + index))
             {
                 // Missing rows are seeded as "0,No Score" so the split below always yields both
                 // parts.
-                PlayerPrefs.SetString(RuntimeServices.op_Addition(str2, index), "0,No Score");
+                PlayerPrefs.SetString(scoreKey + index, "0,No Score");
             }
             // The name is taken as field 1 only, so a name containing a comma is cut at that comma
             // when shown.
-            int num4 = UnityBuiltins.parseInt(PlayerPrefs.GetString(RuntimeServices.op_Addition(str2, index)).Split(new char[] { char.Parse(",") })[0]);
-            string str3 = PlayerPrefs.GetString(RuntimeServices.op_Addition(str2, index)).Split(new char[] { char.Parse(",") })[1];
+            int score = UnityBuiltins.parseInt(PlayerPrefs.GetString(scoreKey + index).Split(',')[0]);
+            string playerName = PlayerPrefs.GetString(scoreKey + index).Split(',')[1];
             // Only the first row matching the stored newScoreIndex is treated as the new entry;
             // its name text is left for the keyboard to fill.
             if ((((this.newScore == 1) && (index == PlayerPrefs.GetInt("newScoreIndex"))) && !this.foundcurrentscore))
             {
-                this.CheckForUnlock(num4);
+                this.CheckForUnlock(score);
                 this.foundcurrentscore = true;
-                this.saveKey = str2;
+                this.saveKey = scoreKey;
                 this.nameIndex = index;
-                this.saveScore = num4;
+                this.saveScore = score;
                 this.keyboardWindow = true;
                 this.myScoreRows[index].myName.material.color = Color.yellow;
                 this.myScoreRows[index].myScore.material.color = Color.yellow;
-                this.myScoreRows[index].myScore.text = GameScript.padLargeNumber(num4).ToString();
+                this.myScoreRows[index].myScore.text = GameScript.padLargeNumber(score);
                 // Any shown score at or above the unlock threshold sets AdvancedLocked to 1, which
                 // the main menu reads as unlocked; it is never set back.
-                if (num4 >= MainMenuGUI.numToUnlockAdvanced)
+                if (score >= MainMenuGUI.numToUnlockAdvanced)
                 {
                     PlayerPrefs.SetInt("AdvancedLocked", 1);
                 }
@@ -253,9 +238,9 @@ public class HiScoreGUI : MonoBehaviour
             {
                 this.myScoreRows[index].myName.material.color = Color.white;
                 this.myScoreRows[index].myScore.material.color = Color.white;
-                this.myScoreRows[index].myName.text = str3;
-                this.myScoreRows[index].myScore.text = GameScript.padLargeNumber(num4).ToString();
-                if (num4 >= MainMenuGUI.numToUnlockAdvanced)
+                this.myScoreRows[index].myName.text = playerName;
+                this.myScoreRows[index].myScore.text = GameScript.padLargeNumber(score);
+                if (score >= MainMenuGUI.numToUnlockAdvanced)
                 {
                     PlayerPrefs.SetInt("AdvancedLocked", 1);
                 }
@@ -270,14 +255,14 @@ public class HiScoreGUI : MonoBehaviour
     /// </summary>
     public virtual void CheckForUnlock(int score)
     {
-        int num = PlayerPrefs.GetInt("UnLockedHands");
+        int unlockedHands = PlayerPrefs.GetInt("UnLockedHands");
         if ((!this.showNormalScores && (score >= 50)) && (PlayerPrefs.GetInt("Advanced50") == 0))
         {
             MonoBehaviour.print("unlock 50");
-            num++;
-            PlayerPrefs.SetInt("UnLockedHands", num);
+            unlockedHands++;
+            PlayerPrefs.SetInt("UnLockedHands", unlockedHands);
             PlayerPrefs.SetInt("Advanced50", 1);
-            this.handImage.texture = this.achvHandImages[num - 2];
+            this.handImage.texture = this.achvHandImages[unlockedHands - 2];
             this.showAchievment = true;
         }
         if (this.showNormalScores)
@@ -285,31 +270,31 @@ public class HiScoreGUI : MonoBehaviour
             if ((score >= 100) && (PlayerPrefs.GetInt("Noraml100") == 0))
             {
                 MonoBehaviour.print("unlock 100");
-                num++;
-                PlayerPrefs.SetInt("UnLockedHands", num);
+                unlockedHands++;
+                PlayerPrefs.SetInt("UnLockedHands", unlockedHands);
                 PlayerPrefs.SetInt("Noraml100", 1);
-                this.handImage.texture = this.achvHandImages[num - 2];
+                this.handImage.texture = this.achvHandImages[unlockedHands - 2];
                 this.showAchievment = true;
             }
             if ((score >= 120) && (PlayerPrefs.GetInt("Noraml120") == 0))
             {
                 MonoBehaviour.print("unlock 120");
-                num++;
-                PlayerPrefs.SetInt("UnLockedHands", num);
+                unlockedHands++;
+                PlayerPrefs.SetInt("UnLockedHands", unlockedHands);
                 PlayerPrefs.SetInt("Noraml120", 1);
-                this.handImage.texture = this.achvHandImages[num - 2];
+                this.handImage.texture = this.achvHandImages[unlockedHands - 2];
                 this.showAchievment = true;
             }
         }
-        int num2 = PlayerPrefs.GetInt("TotalPoints");
-        // 0x3e8 is 1000 total points across games.
-        if ((num2 >= 0x3e8) && (PlayerPrefs.GetInt("Total1000") == 0))
+        int totalPoints = PlayerPrefs.GetInt("TotalPoints");
+        // 1000 total points across games.
+        if ((totalPoints >= 1000) && (PlayerPrefs.GetInt("Total1000") == 0))
         {
             MonoBehaviour.print("unlock 1000");
-            num++;
-            PlayerPrefs.SetInt("UnLockedHands", num);
+            unlockedHands++;
+            PlayerPrefs.SetInt("UnLockedHands", unlockedHands);
             PlayerPrefs.SetInt("Total1000", 1);
-            this.handImage.texture = this.achvHandImages[num - 2];
+            this.handImage.texture = this.achvHandImages[unlockedHands - 2];
             this.showAchievment = true;
         }
     }
@@ -336,10 +321,10 @@ public class HiScoreGUI : MonoBehaviour
         }
         if (this.moveToEnd)
         {
-            float num2 = Mathf.Lerp(this.achvMiddlePos, this.achvEndPos, this.lerpTime);
-            Vector3 vector2 = this.achievmentBar.position;
-            vector2.x = num2;
-            this.achievmentBar.position = vector2;
+            float x = Mathf.Lerp(this.achvMiddlePos, this.achvEndPos, this.lerpTime);
+            Vector3 position = this.achievmentBar.position;
+            position.x = x;
+            this.achievmentBar.position = position;
         }
         if (((this.lerpTime > 2f) && !this.moveToMiddle) && this.moveToEnd)
         {
@@ -359,18 +344,18 @@ public class HiScoreGUI : MonoBehaviour
         if (this.keyboardWindow)
         {
             // Window is half the screen wide and 40% tall, centred.
-            GUI.Window(0, new Rect((float) ((Screen.width / 2) - ((Screen.width * 0.5f) / 2f)), (float) ((Screen.height / 2) - ((Screen.height * 0.4f) / 2f)), (float) (Screen.width * 0.5f), (float) (Screen.height * 0.4f)), new GUI.WindowFunction(this.ShowHighScore), string.Empty);
+            GUI.Window(0, new Rect(((Screen.width / 2) - ((Screen.width * 0.5f) / 2f)), ((Screen.height / 2) - ((Screen.height * 0.4f) / 2f)), (Screen.width * 0.5f), (Screen.height * 0.4f)), new GUI.WindowFunction(this.ShowHighScore), string.Empty);
         }
     }
 
     public virtual void ShowHighScore(int id)
     {
-        GUI.Box(new Rect((float) 0, (float) 0, (float) (Screen.width * 0.5f), (float) (Screen.height * 0.4f)), string.Empty);
-        GUI.Box(new Rect((float) 0, (float) 0, (float) (Screen.width * 0.5f), (float) (Screen.height * 0.4f)), string.Empty);
-        GUI.Box(new Rect((float) 0, (float) 0, (float) (Screen.width * 0.5f), (float) (Screen.height * 0.4f)), "NEW HIGHSCORE");
-        GUI.Label(new Rect((float) 20f, (float) 40f, (float) (Screen.width * 0.4f), (float) (Screen.height * 0.3f)), "NEW HIGHSCORE! \n\nPlease press 'Ok' then enter your name");
+        GUI.Box(new Rect(0, 0, (Screen.width * 0.5f), (Screen.height * 0.4f)), string.Empty);
+        GUI.Box(new Rect(0, 0, (Screen.width * 0.5f), (Screen.height * 0.4f)), string.Empty);
+        GUI.Box(new Rect(0, 0, (Screen.width * 0.5f), (Screen.height * 0.4f)), "NEW HIGHSCORE");
+        GUI.Label(new Rect(20f, 40f, (Screen.width * 0.4f), (Screen.height * 0.3f)), "NEW HIGHSCORE! \n\nPlease press 'Ok' then enter your name");
         // Ok is centred horizontally and sits 15% of the screen height above the window's bottom.
-        if (GUI.Button(new Rect((float) ((Screen.width * 0.5f) / 2f) - ((Screen.width * 0.15f) / 2f), (float) (Screen.height * 0.4f) - (Screen.height * 0.15f), (float) (Screen.width * 0.15f), (float) (Screen.height * 0.08f)), "Ok"))
+        if (GUI.Button(new Rect(((Screen.width * 0.5f) / 2f) - ((Screen.width * 0.15f) / 2f), (Screen.height * 0.4f) - (Screen.height * 0.15f), (Screen.width * 0.15f), (Screen.height * 0.08f)), "Ok"))
         {
             this.keyboardWindow = false;
             this.StartCoroutine_Auto(this.OpenKeyboard(this.saveKey, this.nameIndex, this.saveScore));
@@ -395,7 +380,7 @@ public class HiScoreGUI : MonoBehaviour
         }
         this.myScoreRows[index].myName.text = this.keyboard.text;
         // Writes back in the same "score,name" form that SetUpScores splits.
-        PlayerPrefs.SetString(RuntimeServices.op_Addition(key, index), RuntimeServices.op_Addition(RuntimeServices.op_Addition(theScore, ","), this.keyboard.text));
+        PlayerPrefs.SetString(key + index, theScore + "," + this.keyboard.text);
         if (this.showAchievment)
         {
             this.showAchievment = false;

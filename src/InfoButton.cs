@@ -10,7 +10,7 @@ public class InfoButton : MonoBehaviour
 
     public virtual void Start()
     {
-        this.useLargeFont = (Screen.height > 500) ? true : false;
+        this.useLargeFont = Screen.height > 500;
     }
 
     public virtual void Update()
@@ -37,17 +37,17 @@ public class InfoButton : MonoBehaviour
         {
             // The window is a square sized from screen width, 70% of it, centred by that same
             // width.
-            GUI.Window(1, new Rect((float) ((Screen.width / 2) - ((Screen.width * 0.7f) / 2f)), (float) ((Screen.height / 2) - ((Screen.width * 0.7f) / 2f)), (float) (Screen.width * 0.7f), (float) (Screen.width * 0.7f)), new GUI.WindowFunction(this.infoWindow), "Info");
+            GUI.Window(1, new Rect(((Screen.width / 2) - ((Screen.width * 0.7f) / 2f)), ((Screen.height / 2) - ((Screen.width * 0.7f) / 2f)), (Screen.width * 0.7f), (Screen.width * 0.7f)), new GUI.WindowFunction(this.infoWindow), "Info");
         }
     }
 
     public virtual void infoWindow(int id)
     {
-        GUI.Box(new Rect((float) 0, (float) 0, (float) (Screen.width * 0.7f), (float) (Screen.width * 0.7f)), string.Empty);
-        GUI.Box(new Rect((float) 0, (float) 0, (float) (Screen.width * 0.7f), (float) (Screen.width * 0.7f)), string.Empty);
-        GUI.Label(new Rect((float) 20f, (float) 20f, (float) (Screen.width * 0.6f), (float) 200f), "Copyright Sample Games,Inc.  Vist us at www.samplegames.example");
-        GUI.Label(new Rect((float) 20f, (float) 60f, (float) (Screen.width * 0.6f), (float) 200f), "How to play: -----------------------\n\nTouch a ball to pick it up.\nSwipe finger to throw the ball, the distance thrown depends on the distance of the swipe.");
-        if (GUI.Button(new Rect((float) ((Screen.width * 0.7f) / 2f) - ((Screen.width * 0.3f) / 2f), (float) (Screen.width * 0.7f) - (Screen.width * 0.1f), (float) (Screen.width * 0.3f), (float) (Screen.width * 0.1f)), "Ok"))
+        GUI.Box(new Rect(0, 0, (Screen.width * 0.7f), (Screen.width * 0.7f)), string.Empty);
+        GUI.Box(new Rect(0, 0, (Screen.width * 0.7f), (Screen.width * 0.7f)), string.Empty);
+        GUI.Label(new Rect(20f, 20f, (Screen.width * 0.6f), 200f), "Copyright Sample Games,Inc.  Vist us at www.samplegames.example");
+        GUI.Label(new Rect(20f, 60f, (Screen.width * 0.6f), 200f), "How to play: -----------------------\n\nTouch a ball to pick it up.\nSwipe finger to throw the ball, the distance thrown depends on the distance of the swipe.");
+        if (GUI.Button(new Rect(((Screen.width * 0.7f) / 2f) - ((Screen.width * 0.3f) / 2f), (Screen.width * 0.7f) - (Screen.width * 0.1f), (Screen.width * 0.3f), (Screen.width * 0.1f)), "Ok"))
         {
             this.display = false;
         }

@@ -34,7 +34,7 @@ public class MainMenuGUI : MonoBehaviour
 
     public virtual Rect RectAtCenter(int x1, int y1, int x2, int y2)
     {
-        return new Rect(x1 - (x2 / 2), y1 - (y2 / 2), (float) x2, (float) y2);
+        return new Rect(x1 - (x2 / 2), y1 - (y2 / 2), x2, y2);
     }
 
     public virtual void Update()
@@ -59,9 +59,8 @@ public class MainMenuGUI : MonoBehaviour
                     }
                     if (this.playNormalButton.HitTest(touch.position))
                     {
-                        float num2 = 0.207f;
                         Color color = this.playNormalButton.color;
-                        color.a = num2;
+                        color.a = 0.207f;
                         this.playNormalButton.color = color;
                         PlayerPrefs.SetInt("GameType", 0);
                         Application.LoadLevel("Game_Scene1");
@@ -71,9 +70,8 @@ public class MainMenuGUI : MonoBehaviour
                         if (!this.advancedLocked)
                         {
                             PlayerPrefs.SetInt("GameType", 1);
-                            float num3 = 0.207f;
                             Color color2 = this.playAdvancedButton.color;
-                            color2.a = num3;
+                            color2.a = 0.207f;
                             this.playAdvancedButton.color = color2;
                             Application.LoadLevel("Game_Scene1");
                         }
@@ -84,17 +82,15 @@ public class MainMenuGUI : MonoBehaviour
                     }
                     if (this.settingsButton.HitTest(touch.position))
                     {
-                        float num4 = 0.207f;
                         Color color3 = this.settingsButton.color;
-                        color3.a = num4;
+                        color3.a = 0.207f;
                         this.settingsButton.color = color3;
                         Application.LoadLevel("Settings_Scene");
                     }
                     if (this.hiScoresButton.HitTest(touch.position))
                     {
-                        float num5 = 0.207f;
                         Color color4 = this.hiScoresButton.color;
-                        color4.a = num5;
+                        color4.a = 0.207f;
                         this.hiScoresButton.color = color4;
                         Application.LoadLevel("HiScore_Scene");
                     }
@@ -116,21 +112,17 @@ public class MainMenuGUI : MonoBehaviour
             createAds = false;
             UnityEngine.Object.Instantiate(this.adSpace);
         }
-        int num = 0;
         Color color = this.playNormalButton.color;
-        color.a = num;
+        color.a = 0;
         this.playNormalButton.color = color;
-        int num2 = 0;
         Color color2 = this.playAdvancedButton.color;
-        color2.a = num2;
+        color2.a = 0;
         this.playAdvancedButton.color = color2;
-        int num3 = 0;
         Color color3 = this.settingsButton.color;
-        color3.a = num3;
+        color3.a = 0;
         this.settingsButton.color = color3;
-        int num4 = 0;
         Color color4 = this.hiScoresButton.color;
-        color4.a = num4;
+        color4.a = 0;
         this.hiScoresButton.color = color4;
         this.windowWH.x = Screen.width * 0.625f;
         this.windowWH.y = Screen.height * 0.416f;
@@ -158,15 +150,14 @@ public class MainMenuGUI : MonoBehaviour
         {
             PlayerPrefs.SetInt("music_setting", 1);
         }
-        this.useLargeFont = (Screen.height > 500) ? true : false;
+        this.useLargeFont = Screen.height > 500;
     }
 
     public virtual void makeBlipSound()
     {
         if (PlayerPrefs.GetInt("sound_setting") != 0)
         {
-            object reference = UnityEngine.Object.Instantiate(this.blipSound, base.transform.position, Quaternion.identity);
-            UnityEngine.Object.Destroy((UnityEngine.Object) reference, (float) 1);
+            UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(this.blipSound, base.transform.position, Quaternion.identity), 1f);
         }
     }
 
@@ -178,19 +169,19 @@ public class MainMenuGUI : MonoBehaviour
         }
         if (this.showAdvancedRequirements)
         {
-            GUI.Window(1, new Rect((((float) Screen.width) * 0.5f) - (this.windowWH.x / 2f), (((float) Screen.height) * 0.5f) - (this.windowWH.y / 2f), this.windowWH.x, this.windowWH.y), new GUI.WindowFunction(this.RequirementsWindow), string.Empty);
+            GUI.Window(1, new Rect((Screen.width * 0.5f) - (this.windowWH.x / 2f), (Screen.height * 0.5f) - (this.windowWH.y / 2f), this.windowWH.x, this.windowWH.y), new GUI.WindowFunction(this.RequirementsWindow), string.Empty);
         }
     }
 
     public virtual void RequirementsWindow(int id)
     {
-        GUI.Box(new Rect((float) 0, (float) 0, this.windowWH.x, this.windowWH.y), string.Empty);
-        GUI.Box(new Rect((float) 0, (float) 0, this.windowWH.x, this.windowWH.y), string.Empty);
-        GUI.Box(new Rect((float) 0, (float) 0, this.windowWH.x, this.windowWH.y), "How To Unlock");
-        GUI.Label(new Rect((float) 15f, (float) 30f, this.windowWH.x - 30f, (float) 150f), "To unlock advanced play you must score a " + numToUnlockAdvanced + " or better on normal play.");
+        GUI.Box(new Rect(0, 0, this.windowWH.x, this.windowWH.y), string.Empty);
+        GUI.Box(new Rect(0, 0, this.windowWH.x, this.windowWH.y), string.Empty);
+        GUI.Box(new Rect(0, 0, this.windowWH.x, this.windowWH.y), "How To Unlock");
+        GUI.Label(new Rect(15f, 30f, this.windowWH.x - 30f, 150f), "To unlock advanced play you must score a " + numToUnlockAdvanced + " or better on normal play.");
         // The Ok button is a quarter of the window wide and centred, at 37.5% from the left, 50 px
         // above the bottom.
-        if (GUI.Button(new Rect(this.windowWH.x * 0.375f, (float) (this.windowWH.y - 50f), this.windowWH.x * 0.25f, (float) 30f), "Ok"))
+        if (GUI.Button(new Rect(this.windowWH.x * 0.375f, (this.windowWH.y - 50f), this.windowWH.x * 0.25f, 30f), "Ok"))
         {
             this.showAdvancedRequirements = false;
         }

@@ -259,7 +259,7 @@ while (i < Input.touchCount)
 		
 		GUI.color = Color.blue;
 		
-		GUI.Button(new Rect((Screen.width * 0.11f) + (170 * pos.x), (Screen.height * 0.468f) + (110 * pos.y), (float)175, (float)110), string.Empty);
+		GUI.Button(new Rect((Screen.width * 0.11f) + (170 * pos.x), (Screen.height * 0.468f) + (110 * pos.y), 175, 110), string.Empty);
 
 		GUI.color = Color.white;
 		
@@ -273,7 +273,7 @@ while (i < Input.touchCount)
 		
 	}
 	
-	if ((GUI.Button(new Rect((Screen.width * 0.12f) + (170 * pos.x), (Screen.height * 0.473f) + (110 * pos.y), (float)160, (float)100), handTextures[i])))
+	if ((GUI.Button(new Rect((Screen.width * 0.12f) + (170 * pos.x), (Screen.height * 0.473f) + (110 * pos.y), 160, 100), handTextures[i])))
 	{
 		if (isUnlocked)
 		{
@@ -296,7 +296,7 @@ while (i < Input.touchCount)
 	
 	if ((!isUnlocked))
 	{
-		GUI.DrawTexture(new Rect((Screen.width * 0.13f) + (170 * pos.x), (Screen.height * 0.48f) + (110 * pos.y), (float)120, (float)80), lockImage);
+		GUI.DrawTexture(new Rect((Screen.width * 0.13f) + (170 * pos.x), (Screen.height * 0.48f) + (110 * pos.y), 120, 80), lockImage);
 		
 	}
 	
