@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -84,7 +83,7 @@ public class CreditsScript : MonoBehaviour
 			creditObject = (GameObject)Instantiate(textMeshPrefab, new Vector3(0f, 10f, 20 + 15 * i), Quaternion.identity);
 			creditArray.push(creditObject);
 			mesh = ((TextMesh)creditObject.GetComponent(typeof(TextMesh)));
-			mesh.text = ((string)Boo.Lang.Runtime.RuntimeServices.Coerce(creditText[i], typeof(string)));
+			mesh.text = (string)creditText[i];
 		}
 		
 	}
@@ -104,7 +103,7 @@ public class CreditsScript : MonoBehaviour
 		int i = default(int);
 		GameObject creditObject = null;
 		for (i = 0; i < creditArray.length; ++i) {
-			creditObject = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(creditArray[i], typeof(GameObject));
+			creditObject = (GameObject)creditArray[i];
 			var position = creditObject.transform.position;
 			// Each physics step moves every line 0.055 toward the camera. At Unity's default 50
 			// steps a second that is 2.75 units a second.

@@ -1,32 +1,5 @@
-// Stand-in for the Boo and UnityScript runtimes that the scripts turned from UnityScript call.
-using System;
+// Stand-in for the UnityScript runtime that the scripts turned from UnityScript call.
 using System.Collections.Generic;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string a, string b)
-		{
-			return a + b;
-		}
-
-		public static string op_Addition(string a, int b)
-		{
-			return a + b;
-		}
-
-		public static string op_Addition(int a, string b)
-		{
-			return a + b;
-		}
-
-		public static object Coerce(object value, Type type)
-		{
-			return type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
-		}
-	}
-}
 
 namespace UnityScript.Lang
 {
