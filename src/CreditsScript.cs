@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CreditsScript : MonoBehaviour
@@ -59,7 +58,7 @@ public class CreditsScript : MonoBehaviour
 		newBallDelay = 0;
 		GameObject creditObject = null;
 		TextMesh mesh = null;
-		int i = default(int);
+		int i;
 		var position = playerCube.transform.position;
 		position.y = 6.75f;
 		playerCube.transform.position = position;
@@ -100,7 +99,7 @@ public class CreditsScript : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		int i = default(int);
+		int i;
 		GameObject creditObject = null;
 		for (i = 0; i < creditArray.length; ++i) {
 			creditObject = (GameObject)creditArray[i];

@@ -388,8 +388,4 @@ public class HiScoreGUI : MonoBehaviour
             this.InvokeRepeating("ShowAchievment", 0.5f, Time.deltaTime);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

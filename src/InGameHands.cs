@@ -36,8 +36,4 @@ public class InGameHands : MonoBehaviour
         rect3.x = x;
         base.guiTexture.pixelInset = rect3;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -52,8 +52,4 @@ public class InfoButton : MonoBehaviour
             this.display = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

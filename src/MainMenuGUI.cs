@@ -186,8 +186,4 @@ public class MainMenuGUI : MonoBehaviour
             this.showAdvancedRequirements = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

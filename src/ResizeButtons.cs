@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Scales this GUITexture from a 320x480 layout to the current screen, then centres its inset on
 /// the object's position.
@@ -34,10 +33,6 @@ public class ResizeButtons : MonoBehaviour
 	guiTexture.pixelInset = inset;
 	
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class Score1 : MonoBehaviour
 {
@@ -30,10 +29,6 @@ basket.hitScore1= true;
 other.rigidbody.AddForce(0,-5,0);
 	}
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class Score2 : MonoBehaviour
 {
@@ -29,10 +28,6 @@ basket.hitScore2= true;
 other.rigidbody.AddForce(0,-5,0);
 	}
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class Score3 : MonoBehaviour
 {
@@ -26,10 +25,6 @@ BasketballScript basket = (BasketballScript)other.gameObject.GetComponent(typeof
 basket.hitScore3= true;
 	}
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class ScreenRotation : MonoBehaviour
 {
@@ -31,10 +29,6 @@ public class ScreenRotation : MonoBehaviour
 		}
 		yield return null;
 	}
-}
-
-	public virtual void  Main()
-{
 }
 
 }

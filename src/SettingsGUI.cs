@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SettingsGUI : MonoBehaviour
 {
@@ -329,14 +328,13 @@ while (i < Input.touchCount)
 	dir.x = Screen.width  * 0.625f / 2 - ((Screen.width  * 0.343f) / 2);
 	dir.y = Screen.height  * 0.0625f / 2;
 	
-	int m = new int();
 	
 	
 	if ((GUI.Button(new Rect(dir.x, ((Screen.height  * 0.145f) + dir.y), (Screen.width  * 0.343f), (Screen.height  * 0.0625f) ), "Clear Normal")))
 	{
 		// Normal keys are named with a leading space; deleting without it would leave them in
 		// place.
-		for (m = 0; (m) < 5; (m)+= 1)
+		for (int m = 0; m < 5; m++)
 		{
 			PlayerPrefs.DeleteKey(" Your Best Scores score" + m);
 		}
@@ -345,7 +343,7 @@ while (i < Input.touchCount)
 	}
 	if ((GUI.Button(new Rect(dir.x,((Screen.height  * 0.229f) + dir.y), (Screen.width  * 0.343f), Screen.height  * 0.0625f ), "Clear Advanced")))
 	{
-		for (m = 0; (m) < 5; (m)+= 1)
+		for (int m = 0; m < 5; m++)
 		{
 			PlayerPrefs.DeleteKey("Advanced score" + m);
 		}
@@ -354,11 +352,11 @@ while (i < Input.touchCount)
 	}
 	if ((GUI.Button(new Rect(dir.x,((Screen.height  * 0.3125f) + dir.y), (Screen.width  * 0.343f), Screen.height  * 0.0625f ), "Clear Both")))
 	{
-		for (m = 0; (m) < 5; (m)+= 1)
+		for (int m = 0; m < 5; m++)
 		{
 			PlayerPrefs.DeleteKey(" Your Best Scores score" + m);
 		}
-        for (m = 0; (m) < 5; (m)+= 1)
+        for (int m = 0; m < 5; m++)
 		{
 			PlayerPrefs.DeleteKey("Advanced score" + m);
 		}
@@ -388,10 +386,6 @@ while (i < Input.touchCount)
 		showRequirements = false;
 		
 	}
-}
-
-	public virtual void  Main()
-{
 }
 
 }

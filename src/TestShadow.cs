@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class TestShadow : MonoBehaviour
 {
@@ -34,10 +32,6 @@ public class TestShadow : MonoBehaviour
 		
 	}
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class aboveRim : MonoBehaviour
 {
@@ -28,10 +27,6 @@ BasketballScript basket = (BasketballScript)other.gameObject.GetComponent(typeof
 basket.aboveRim = true;
 	}
 	
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class hoopmover : MonoBehaviour
 {
@@ -135,10 +134,6 @@ public class hoopmover : MonoBehaviour
 	public virtual void  move3()
 {
 	hmove3 = true;
-}
-
-	public virtual void  Main()
-{
 }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class j : MonoBehaviour
 {
@@ -51,10 +50,6 @@ public class j : MonoBehaviour
 	startposition = scamera.transform.position;
 	targetposition = firstcamera.transform.position;
 	starttime = Time.time;
-}
-
-	public virtual void  Main()
-{
 }
 
 }
